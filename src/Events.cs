@@ -1,0 +1,18 @@
+namespace MPEG4Watcher
+{
+    public delegate void NewFileHandler(object sender, NewFileEventArgs e);
+
+    public delegate void DataAvailableHandler(object sender, DataAvailableEventArgs e);
+
+    public delegate void NewVolumeHandler(object sender, NewVolumeEventArgs e);
+
+    public delegate void MissingVolumeHandler(object sender, MissingVolumeEventArgs e);
+
+    public delegate void PasswordRequiredHandler(object sender, PasswordRequiredEventArgs e);
+
+    /// <summary>
+    /// The args are a class instance, so a handler's changes, such as ContinueOperation, are
+    /// visible to the raiser.
+    /// </summary>
+    public delegate void ExtractionProgressHandler(object sender, ExtractionProgressEventArgs e);
+}
