@@ -122,6 +122,8 @@ namespace MPEG4Watcher
 		/// </summary>
 		private void UpdateInfo(string newEvent, Color c)
 		{
+			rtbInfo.SelectionStart = rtbInfo.TextLength;
+			rtbInfo.SelectionColor = c;
 			rtbInfo.AppendText(newEvent);
 		}
 

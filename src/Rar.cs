@@ -348,6 +348,9 @@ namespace MPEG4Watcher
 							}
 						}
 					}
+						// a lone .rar
+					else if (!m.Success)
+						filesToDelete.Add(s);
 				}
 
 				// delete files

@@ -64,7 +64,7 @@ namespace MPEG4Watcher
 		/// </summary>
 		private static bool IsInsideFolder(string folder, string entryName)
 		{
-			string root = Path.GetFullPath(folder).TrimEnd('\\', '/') + "\\";
+			string root = Path.GetFullPath(folder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
 			string target = Path.GetFullPath(Path.Combine(root, entryName));
 			return target.StartsWith(root, StringComparison.OrdinalIgnoreCase);
 		}
