@@ -53,32 +53,22 @@ namespace MPEG4Watcher.Tests
             }
         }
 
-        [Fact]
-        public void IgnoreWordAndRecursiveSearch()
+        [Theory]
+        [InlineData("IgnoreFileWithWord=yes\r\nIgnoreWord=sample\r\nRecursiveSearch=yes\r\n", true, false)]
+        [InlineData("IgnoreFileWithWord=no\r\nIgnoreWord=sample\r\nRecursiveSearch=no\r\n", false, true)]
+        public void IgnoreWordAndRecursiveSearch(string config, bool deepUnpacked, bool sampleUnpacked)
         {
             using (Gui gui = new Gui())
             {
                 Directory.CreateDirectory(Path.Combine(gui.Watch, "sub"));
                 Gui.Copy("packed.avi", Path.Combine(gui.Watch, "sub"), "deep.avi");
                 Gui.Copy("packed.avi", gui.Watch, "movie_sample.avi");
-                gui.StartWithJob("IgnoreFileWithWord=yes\r\nIgnoreWord=sample\r\nRecursiveSearch=yes\r\n");
+                gui.StartWithJob(config);
 
                 Gui.Click(gui.Form, "buttCheckNow");
 
-                Assert.True(File.Exists(Path.Combine(gui.Unpack, "deep.avi")));
-                Assert.False(File.Exists(Path.Combine(gui.Unpack, "movie_sample.avi")));
-            }
-            using (Gui gui = new Gui())
-            {
-                Directory.CreateDirectory(Path.Combine(gui.Watch, "sub"));
-                Gui.Copy("packed.avi", Path.Combine(gui.Watch, "sub"), "deep.avi");
-                Gui.Copy("packed.avi", gui.Watch, "movie_sample.avi");
-                gui.StartWithJob("IgnoreFileWithWord=no\r\nIgnoreWord=sample\r\nRecursiveSearch=no\r\n");
-
-                Gui.Click(gui.Form, "buttCheckNow");
-
-                Assert.False(File.Exists(Path.Combine(gui.Unpack, "deep.avi")));
-                Assert.True(File.Exists(Path.Combine(gui.Unpack, "movie_sample.avi")));
+                Assert.Equal(deepUnpacked, File.Exists(Path.Combine(gui.Unpack, "deep.avi")));
+                Assert.Equal(sampleUnpacked, File.Exists(Path.Combine(gui.Unpack, "movie_sample.avi")));
             }
         }
 
