@@ -88,8 +88,8 @@ namespace MPEG4Watcher
 						if (!unrarList.CurrentFile.IsDirectory)
 						{
 							// Only extract compatible files and check that they don't already exist
-							string packedFile = unrarList.CurrentFile.FileName.ToLower();
-							if (packedFile.EndsWith(".avi") || packedFile.EndsWith(".divx"))
+							string packedFile = unrarList.CurrentFile.FileName;
+							if (packedFile.ToLower().EndsWith(".avi") || packedFile.ToLower().EndsWith(".divx"))
 							{
 								long fileSize = unrarList.CurrentFile.UnpackedSize;
 								long freeSpace = DriveSpace.GetFreeSpace(rarFileDirectory.Substring(0, 2));
@@ -116,7 +116,7 @@ namespace MPEG4Watcher
 
 										while (unrarUnpack.ReadHeader())
 										{
-											if (packedFile.Equals(unrarUnpack.CurrentFile.FileName.ToLower()))
+											if (packedFile.ToLower().Equals(unrarUnpack.CurrentFile.FileName.ToLower()))
 											{
 												refGui.SetInfoText("Rar-unpacking :" + new FileInfo(file).Name);
 												unRaredFiles.Add(Path.Combine(Path.GetDirectoryName(file), packedFile));
@@ -195,8 +195,8 @@ namespace MPEG4Watcher
 						if (!unrarList.CurrentFile.IsDirectory)
 						{
 							// Only extract compatible files and check that they don't already exist
-							string packedFile = unrarList.CurrentFile.FileName.ToLower();
-							if (packedFile.EndsWith(".avi") || packedFile.EndsWith(".divx"))
+							string packedFile = unrarList.CurrentFile.FileName;
+							if (packedFile.ToLower().EndsWith(".avi") || packedFile.ToLower().EndsWith(".divx"))
 							{
 								long fileSize = unrarList.CurrentFile.UnpackedSize;
 								long freeSpace = DriveSpace.GetFreeSpace(rarFileDirectory.Substring(0, 2));
@@ -223,7 +223,7 @@ namespace MPEG4Watcher
 
 										while (unrarUnpack.ReadHeader())
 										{
-											if (packedFile.Equals(unrarUnpack.CurrentFile.FileName.ToLower()))
+											if (packedFile.ToLower().Equals(unrarUnpack.CurrentFile.FileName.ToLower()))
 											{
 												refGui.SetInfoText("Rar-unpacking :" + new FileInfo(file).Name);
 												unrarUnpack.Extract();
@@ -312,9 +312,9 @@ namespace MPEG4Watcher
 					}
 
 					// delete volumes
-					string sLow = s.ToLower().Substring(0, s.LastIndexOf("."));
+					string sLow = s.Substring(0, s.LastIndexOf("."));
 					// check for .partX.rar
-					if (sLow.EndsWith(".part" + stringPad + "1"))
+					if (sLow.ToLower().EndsWith(".part" + stringPad + "1"))
 					{
 						string fileName = sLow.Substring(0, sLow.LastIndexOf("."));
 						int c = 1;

@@ -96,8 +96,8 @@ namespace MPEG4Watcher
 						if (zipEntry.IsFile)
 						{
 							// Only extract compatible files and check that they don't already exist
-							string zippedFile = zipEntry.Name.ToLower();
-							if (zippedFile.EndsWith(".avi") || zippedFile.EndsWith(".divx"))
+							string zippedFile = zipEntry.Name;
+							if (zippedFile.ToLower().EndsWith(".avi") || zippedFile.ToLower().EndsWith(".divx"))
 							{
 								long fileSize = zipEntry.Size;
 								long freeSpace = DriveSpace.GetFreeSpace(zipFileDirectory.Substring(0, 2));
@@ -178,8 +178,8 @@ namespace MPEG4Watcher
 							if (zipEntry.IsFile)
 							{
 								// Only extract compatible files and check that they don't already exist
-								string zippedFile = zipEntry.Name.ToLower();
-								if (zippedFile.EndsWith(".avi") || zippedFile.EndsWith(".divx"))
+								string zippedFile = zipEntry.Name;
+								if (zippedFile.ToLower().EndsWith(".avi") || zippedFile.ToLower().EndsWith(".divx"))
 								{
 									long fileSize = zipEntry.Size;
 									long freeSpace = DriveSpace.GetFreeSpace(zipFileDirectory.Substring(0, 2));

@@ -13,9 +13,9 @@ namespace MPEG4Watcher.Tests
         static void CopyArchives(Gui gui)
         {
             Gui.Copy("single.rar", gui.Watch, "single.rar");
-            Gui.Copy("vol.part1.rar", gui.Watch, "vol.part1.rar");
-            Gui.Copy("vol.part2.rar", gui.Watch, "vol.part2.rar");
-            Gui.Copy("clip.zip", gui.Watch, "clip.zip");
+            Gui.Copy("Trip.part1.rar", gui.Watch, "Trip.part1.rar");
+            Gui.Copy("Trip.part2.rar", gui.Watch, "Trip.part2.rar");
+            Gui.Copy("Holiday.zip", gui.Watch, "Holiday.zip");
         }
 
         [Fact]
@@ -25,17 +25,18 @@ namespace MPEG4Watcher.Tests
             {
                 CopyArchives(gui);
                 File.WriteAllText(Path.Combine(gui.Watch, "broken.rar"), "no archive");
-                gui.StartWithJob("UnpackArchives=yes\r\nDeleteArchives=yes\r\n");
+                gui.StartWithJob("UnpackArchives=yes\r\nDeleteArchives=yes\r\nMoveNonPacked=yes\r\n");
 
                 Gui.Click(gui.Form, "buttCheckNow");
 
-                foreach (string movie in new[] { "movie.avi", "movie2.avi", "clip.avi" })
+                foreach (string movie in new[] { "movie.avi", "Trip.avi", "Holiday.avi" })
                 {
                     Assert.True(UnpackTests.IsPacked(Path.Combine(gui.Watch, movie)), movie);
                     Assert.False(UnpackTests.IsPacked(Path.Combine(gui.Unpack, movie)), movie);
                 }
                 Assert.Equal(new[] { "broken.rar" }, Directory.GetFiles(gui.Watch, "*.*").Select(Path.GetFileName)
                     .Where(f => !f.EndsWith(".avi")));
+                Assert.Single(Regex.Matches(gui.Log, "Error"));
                 Assert.Contains("Error :", gui.Log);
             }
         }
@@ -46,7 +47,7 @@ namespace MPEG4Watcher.Tests
             using (Gui gui = new Gui())
             {
                 CopyArchives(gui);
-                gui.StartWithJob("UnpackArchives=yes\r\nDeleteArchives=no\r\n");
+                gui.StartWithJob("UnpackArchives=yes\r\nDeleteArchives=no\r\nMoveNonPacked=yes\r\n");
                 Gui.Click(gui.Form, "buttCheckNow");
                 int unpacked = Regex.Matches(gui.Log, "-unpacking").Count;
                 Assert.Equal(3, unpacked);
@@ -55,6 +56,7 @@ namespace MPEG4Watcher.Tests
                 Gui.Click(gui.Form, "buttCheckNow");
 
                 Assert.Equal(unpacked, Regex.Matches(gui.Log, "-unpacking").Count);
+                Assert.DoesNotContain("Error", gui.Log);
                 Assert.False(File.Exists(Path.Combine(gui.Watch, "movie.avi")));
                 Assert.Equal(4, Directory.GetFiles(gui.Watch, "*.rar").Length + Directory.GetFiles(gui.Watch, "*.zip").Length);
             }
@@ -94,12 +96,12 @@ namespace MPEG4Watcher.Tests
                 gui.Start(null);
                 Rar rar = new Rar(gui.Form);
 
-                rar.UnpackRarFile(Path.Combine(gui.Watch, "vol.part2.rar"), gui.Unpack);
+                rar.UnpackRarFile(Path.Combine(gui.Watch, "Trip.part2.rar"), gui.Unpack);
                 Assert.Contains("Error :", gui.Log);
-                Assert.False(File.Exists(Path.Combine(gui.Watch, "movie2.avi")));
+                Assert.False(File.Exists(Path.Combine(gui.Watch, "Trip.avi")));
 
-                rar.UnpackRarFile(Path.Combine(gui.Watch, "vol.part1.rar"), gui.Unpack);
-                Assert.Equal(File.ReadAllBytes(Path.Combine(Gui.DataDir, "packed.avi")), File.ReadAllBytes(Path.Combine(gui.Watch, "movie2.avi")));
+                rar.UnpackRarFile(Path.Combine(gui.Watch, "Trip.part1.rar"), gui.Unpack);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Gui.DataDir, "packed.avi")), File.ReadAllBytes(Path.Combine(gui.Watch, "Trip.avi")));
             }
         }
 

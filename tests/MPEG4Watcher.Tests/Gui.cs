@@ -29,7 +29,7 @@ namespace MPEG4Watcher.Tests
 
         public Gui()
         {
-            Watch = Path.Combine(Dir, "watch");
+            Watch = Path.Combine(Dir, "Watch");
             Unpack = Path.Combine(Dir, "unpack");
             Directory.CreateDirectory(Watch);
             Directory.CreateDirectory(Unpack);
