@@ -28,7 +28,7 @@ namespace MPEG4Watcher.Tests
                 Assert.True(((Timer)Gui.Field(form, "timer1")).Enabled);
             }
         }
-            [Fact]
+        [Fact]
         public void WizardAddsEditsAndRemovesJobs()
         {
             using (Gui gui = new Gui())
