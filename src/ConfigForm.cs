@@ -489,6 +489,8 @@ namespace MPEG4Watcher
 			string divxExt = GetStartKeyValue(".divx");
 			RegistryKey contextKeyAVI = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Classes\"+ aviExt + @"\Shell\" + keyAppName + @"\", false);
 			RegistryKey contextKeyDIVX = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Classes\"+ divxExt + @"\Shell\" + keyAppName + @"\", false);
+			if(contextKeyAVI != null) contextKeyAVI.Close();
+			if(contextKeyDIVX != null) contextKeyDIVX.Close();
 			
 			if(contextKeyAVI != null && contextKeyDIVX != null)
 				return true;
@@ -544,6 +546,7 @@ namespace MPEG4Watcher
 					// Setup the command section
 					RegistryKey commandKey = RootKey.CreateSubKey(keyAppName + @"\command\");
 					commandKey.SetValue("",  Application.ExecutablePath + " " + "\"%1\"");
+					commandKey.Close();
 					// The verb key's default value is the text Explorer shows in the menu, while
 					// its command subkey holds what runs.
 					commandKey = RootKey.OpenSubKey(keyAppName + @"\", true);

@@ -38,7 +38,7 @@ namespace MPEG4Watcher
 
 		private string GetFourCC(string path)
 		{
-			FileStream fileStream = new FileStream(path, FileMode.Open);
+			FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			byte[] buffer = new byte[4];
 			fileStream.Seek(0xbcL, SeekOrigin.Begin);
 			fileStream.Read(buffer, 0, buffer.Length);
@@ -64,7 +64,14 @@ namespace MPEG4Watcher
 			{
 				file = o.FileName;
 				txtfile.Text = file;
-				lblFourCC.Text = "Current FourCC: " + GetFourCC(file);
+				try
+				{
+					lblFourCC.Text = "Current FourCC: " + GetFourCC(file);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show("FourCC code could not be read\r\n\r\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				}
 			}
 		}
 

@@ -89,10 +89,10 @@ namespace MPEG4Watcher
             writer.Formatting = Formatting.Indented;
             writer.WriteStartDocument();
             writer.WriteStartElement("jobs");
-            // Throws if jobwizards is null, which ReadJobs returns when there are no jobs. Element
+            // A null jobwizards, which ReadJobs returns when there are no jobs, writes no job. Element
             // names written here must match the cases in ReadJobs, or those fields are lost on the
             // next load.
-            foreach (JobWizard jobwizard in jobwizards)
+            foreach (JobWizard jobwizard in jobwizards ?? new JobWizard[0])
             {
                 writer.WriteStartElement("job");
                 writer.WriteStartElement("checked");

@@ -160,7 +160,7 @@ namespace MPEG4Watcher
 			notifyIcon1.Text = appText + Environment.NewLine + str;
 
 			// time interval minutes passed?
-			if ((int)elapsedSpan.TotalMinutes == numericUpDown1.Value)
+			if ((int)elapsedSpan.TotalMinutes >= numericUpDown1.Value)
 			{
 				CheckForFiles();
 			}
@@ -301,7 +301,18 @@ namespace MPEG4Watcher
 			// The timer is stopped for the whole scan, and a scan can outlast a tick. Only
 			// StartTimer restarts it, and only when timerWasRunning is set.
 			timer1.Stop();
-			string[] f = Directory.GetFiles(path, searchPattern);
+			string[] f;
+			try
+			{
+				f = Directory.GetFiles(path, searchPattern);
+			}
+			catch (Exception e)
+			{
+				// A folder that can't be listed is reported and left out, so the check goes on to
+				// StartTimer.
+				SetErrorText("Error :" + e.Message);
+				return;
+			}
 			foreach (string file in f)
 			{
 				// Only the rar pattern skips the ignore-word filter. It keeps names that end
@@ -477,6 +488,7 @@ namespace MPEG4Watcher
 		{
 			FourCC fourCodeChanger = new FourCC(appText);
 			fourCodeChanger.ShowDialog();
+			fourCodeChanger.Dispose();
 		}
 
 		/// <summary>
@@ -494,6 +506,7 @@ namespace MPEG4Watcher
 		{
 			AboutBox about = new AboutBox(appText);
 			about.ShowDialog();
+			about.Dispose();
 		}
 		#endregion
 

@@ -17,27 +17,29 @@ namespace MPEG4Watcher
         { return GetShortPathName(longName); }
 
         /// <summary>
-        /// Fixed 256-character buffer. The API's return value, which gives the needed length or 0
-        /// on failure, is ignored, so a longer or invalid path yields an empty or unusable string.
+        /// Fixed 256-character buffer. The API returns the needed length when the buffer is too
+        /// small, or 0 on failure; then the path is given back as it is.
         /// </summary>
         public static string GetShortPathName(string longName)
         {
             System.Text.StringBuilder shortNameBuffer = new System.Text.StringBuilder(256);
             int bufferSize = shortNameBuffer.Capacity;
-            GetShortPathName(longName, shortNameBuffer, Convert.ToUInt32(bufferSize));
+            uint length = GetShortPathName(longName, shortNameBuffer, Convert.ToUInt32(bufferSize));
+            if (length == 0 || length >= bufferSize) return longName;
             return shortNameBuffer.ToString();
         }
         public static string ToLongPathName(string shortName)
         { return GetLongPathName(shortName); }
 
         /// <summary>
-        /// Same fixed buffer and ignored return value as the short-path call.
+        /// Same fixed buffer and return value as the short-path call.
         /// </summary>
         public static string GetLongPathName(string shortName)
         {
             System.Text.StringBuilder longNameBuffer = new System.Text.StringBuilder(256);
             uint bufferSize = (uint)longNameBuffer.Capacity;
-            GetLongPathName(shortName, longNameBuffer, bufferSize);
+            uint length = GetLongPathName(shortName, longNameBuffer, bufferSize);
+            if (length == 0 || length >= bufferSize) return shortName;
             return longNameBuffer.ToString();
         }
     }

@@ -21,14 +21,14 @@ namespace MPEG4Watcher
             get { return statusMessage; }
         }
         /// <summary>
-        /// The same-folder check comes first and is an exact, case-sensitive string compare. Paths
-        /// that differ only in case or in a trailing slash pass it.
+        /// The same-folder check comes first and is a case-sensitive string compare that ignores a
+        /// trailing slash. Paths that differ only in case pass it.
         /// </summary>
         public static bool VerifyDirectories(string folderMonitor, string folderUnpack)
         {
-            // Throws NullReferenceException if folderMonitor is null. The fields that feed this
+            // Throws NullReferenceException if a folder is null. The fields that feed this
             // call start as empty strings.
-            if (folderMonitor.Equals(folderUnpack))
+            if (folderMonitor.TrimEnd('\\', '/').Equals(folderUnpack.TrimEnd('\\', '/')))
             {
                 statusMessage = statusSameFolder;
                 return false;

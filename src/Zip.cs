@@ -161,6 +161,7 @@ namespace MPEG4Watcher
 		{
 			zipFiles = new ArrayList();
 			zipsToDelete = new ArrayList();
+			unZipedFiles = new ArrayList();
 
 			foreach (string file in files)
 			{
@@ -198,6 +199,7 @@ namespace MPEG4Watcher
 									if (!exist && !existInSubFolder && IsInsideFolder(zipFileDirectory, zipEntry.Name))
 									{
                     refGui.SetInfoText("Zip-unpacking :" + new FileInfo(file).Name);
+										unZipedFiles.Add(Path.Combine(Path.GetDirectoryName(file), zippedFile));
 
 										// create an output file
 										using (FileStream fileStream = File.Create(zipFileDirectory + "\\" + zipEntry.Name))

@@ -113,21 +113,24 @@ namespace MPEG4Watcher.Tests
 
         /// <summary>
         /// Runs the action on the next modal dialog that shows (a form, or a message box) from
-        /// inside its own message loop, as a user would act on it.
+        /// inside its own message loop, as a user would act on it; with messageBox set, only on a
+        /// message box. Stopping the timer it returns gives up.
         /// </summary>
-        public static void OnDialog(Action<Form> action)
+        public static Timer OnDialog(Action<Form> action, bool messageBox = false)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible
+                    && (!messageBox || f.GetType().Name == "MessageBoxForm"));
                 if (dialog == null) return;
                 timer.Stop();
                 timer.Dispose();
                 action(dialog);
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>Clicks the button and returns the text of the message box it shows, closing it.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -86,6 +87,28 @@ namespace MPEG4Watcher.Tests
                 Assert.True(File.Exists(Path.Combine(gui.Unpack, "movie.avi")));
                 Assert.True(((Timer)Gui.Field(form, "timer1")).Enabled);
 
+                // Past the interval by more than a minute, as after sleep, the check still runs.
+                Gui.Copy("packed.avi", gui.Watch, "later.avi");
+                Gui.SetField(form, "lastCheck", DateTime.Now.AddMinutes(-3));
+                Gui.Pump(1500);
+                Assert.True(File.Exists(Path.Combine(gui.Unpack, "later.avi")));
+
+                // A folder that can't be listed (its name is no UTF-8, as from an old disk) is
+                // logged, and the timer goes on.
+                ((Config)Gui.Field(form, "config")).GetRecursiveSearch = true;
+                Process.Start("sh", "-c \"mkdir \\\"$0/caf$(printf '\\351')\\\"\" \"" + gui.Watch + "\"").WaitForExit();
+                try
+                {
+                    Gui.Click(form, "buttCheckNow");
+                }
+                finally
+                {
+                    // which Mono can't delete either
+                    Process.Start("rm", "-r \"" + gui.Watch + "\"").WaitForExit();
+                }
+                Assert.Contains("Error :", gui.Log);
+                Assert.True(((Timer)Gui.Field(form, "timer1")).Enabled);
+
                 Gui.Click(form, "buttStopTimer");
                 Assert.False(((Timer)Gui.Field(form, "timer1")).Enabled);
             }
@@ -145,6 +168,26 @@ namespace MPEG4Watcher.Tests
             return Encoding.ASCII.GetString(File.ReadAllBytes(path), 0xBC, 4);
         }
 
+        /// <summary>Picks the file in the changer's open dialog; returns the text of a message box that follows, closing it.</summary>
+        static string Browse(Form changer, string file)
+        {
+            string message = null;
+            Timer answer = null;
+            Gui.OnDialog(open =>
+            {
+                Gui.All(open).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                Gui.All(open).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                answer = Gui.OnDialog(box =>
+                {
+                    message = (string)Gui.Field(box, "msgbox_text");
+                    box.DialogResult = DialogResult.OK;
+                }, true);
+            });
+            Gui.Click(changer, "buttBrowse");
+            answer.Stop();
+            return message;
+        }
+
         [Fact]
         public void FourCCChangerSetsTheCodeInACopyOrInTheFile()
         {
@@ -157,12 +200,7 @@ namespace MPEG4Watcher.Tests
                 List<string> messages = new List<string>();
                 Gui.OnDialog(dialog =>
                 {
-                    Gui.OnDialog(open =>
-                    {
-                        Gui.All(open).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                        Gui.All(open).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-                    });
-                    Gui.Click(dialog, "buttBrowse");
+                    Browse(dialog, file);
                     shown = Gui.Find<Label>(dialog, "lblFourCC").Text;
 
                     Gui.Find<ComboBox>(dialog, "cbNewFourCC").SelectedItem = "XVID";
@@ -182,6 +220,31 @@ namespace MPEG4Watcher.Tests
                 Assert.StartsWith("A file with that name exists, overwrite?", messages[1]);
                 Assert.Equal("XVID", FourCCOf(copy));
                 Assert.Equal("DIV3", FourCCOf(file));
+            }
+        }
+
+        [Fact]
+        public void FourCCChangerReadsAFileThatIsOpenElsewhere()
+        {
+            using (Gui gui = new Gui())
+            {
+                MainForm form = gui.Start(null);
+                string file = Gui.Copy("plain.avi", gui.Watch, "clip.avi");
+                string shown = null, message = null;
+                Gui.OnDialog(dialog =>
+                {
+                    // as a player holds it: read, shared for reading
+                    using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                        Browse(dialog, file);
+                    shown = Gui.Find<Label>(dialog, "lblFourCC").Text;
+                    using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+                        message = Browse(dialog, file);
+                    Gui.Click(dialog, "buttClose");
+                });
+                Gui.Click(form, "buttFourCC");
+
+                Assert.Equal("Current FourCC: DX50", shown);
+                Assert.StartsWith("FourCC code could not be read", message);
             }
         }
 
