@@ -103,7 +103,7 @@ namespace MPEG4Watcher.Tests
                 }
                 finally
                 {
-                    // which Mono can't delete either
+                    // Mono can't delete that folder: the shell does
                     Process.Start("rm", "-r \"" + gui.Watch + "\"").WaitForExit();
                 }
                 Assert.Contains("Error :", gui.Log);
@@ -168,7 +168,10 @@ namespace MPEG4Watcher.Tests
             return Encoding.ASCII.GetString(File.ReadAllBytes(path), 0xBC, 4);
         }
 
-        /// <summary>Picks the file in the changer's open dialog; returns the text of a message box that follows, closing it.</summary>
+        /// <summary>
+        /// Picks the file in the changer's open dialog; returns the text of a message box that
+        /// follows, closing it.
+        /// </summary>
         static string Browse(Form changer, string file)
         {
             string message = null;
