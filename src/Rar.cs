@@ -312,11 +312,11 @@ namespace MPEG4Watcher
 					}
 
 					// delete volumes
-					string sLow = s.Substring(0, s.LastIndexOf("."));
+					string withoutExtension = s.Substring(0, s.LastIndexOf("."));
 					// check for .partX.rar
-					if (sLow.ToLower().EndsWith(".part" + stringPad + "1"))
+					if (withoutExtension.ToLower().EndsWith(".part" + stringPad + "1"))
 					{
-						string fileName = sLow.Substring(0, sLow.LastIndexOf("."));
+						string fileName = withoutExtension.Substring(0, withoutExtension.LastIndexOf("."));
 						int c = 1;
 						string tmpFile = String.Format("{0}.part{1:" + stringFormat + "}.rar", fileName, c);
 
@@ -328,22 +328,22 @@ namespace MPEG4Watcher
 						}
 					}
 						// check for .rXX, .sXX files
-					else if (File.Exists(sLow + ".r" + "00"))
+					else if (File.Exists(withoutExtension + ".r" + "00"))
 					{
-						if (File.Exists(sLow + ".rar")) filesToDelete.Add(sLow + ".rar");
+						if (File.Exists(withoutExtension + ".rar")) filesToDelete.Add(withoutExtension + ".rar");
 						string[] strings = { "r", "s" };
 
 						foreach (string s1 in strings)
 						{
 							for (int i = 0; i < 101; i++)
 							{
-								string tmpFile = String.Format("{0}.{1}{2:00}", sLow, s1, i);
+								string tmpFile = String.Format("{0}.{1}{2:00}", withoutExtension, s1, i);
 
 								while (File.Exists(tmpFile))
 								{
 									filesToDelete.Add(tmpFile);
 									i++;
-									tmpFile = String.Format("{0}.{1}{2:00}", sLow, s1, i);
+									tmpFile = String.Format("{0}.{1}{2:00}", withoutExtension, s1, i);
 								}
 							}
 						}
