@@ -209,8 +209,7 @@ namespace MPEG4Watcher
         /// </summary>
         private void cbRunProgram_CheckedChanged(object sender, EventArgs e)
         {
-            bool c = cbRunProgram.Checked;
-            if (c)
+            if (cbRunProgram.Checked)
             {
                 runProgram = "yes";
                 pnlRunProgram.Enabled = true;

@@ -603,10 +603,9 @@ namespace MPEG4Watcher
 		/// </summary>
 		private void lvJobs_ItemChecked(object sender, ItemCheckedEventArgs e)
 		{
-			bool check = e.Item.Checked;
 			JobWizard wizardRow = (JobWizard)e.Item.Tag;
 
-			if (check)
+			if (e.Item.Checked)
 				wizardRow.JobChecked = "yes";
 			else
 				wizardRow.JobChecked = "no";
