@@ -22,7 +22,7 @@ namespace MPEG4Watcher
 		private readonly string appText = Application.ProductName + " v." + Application.ProductVersion;
 
 		private DateTime lastCheck = DateTime.Now;
-		private TimeSpan timeLeft = new TimeSpan(0, 0, 0, 0);
+		private TimeSpan timeLeft = TimeSpan.Zero;
 
 		private string folderMonitor = String.Empty;
 		private string folderUnpack = String.Empty;
