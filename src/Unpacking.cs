@@ -47,7 +47,7 @@ namespace MPEG4Watcher
                         long freeSpace = DriveSpace.GetFreeSpace(folderUnpack.Substring(0, 2));
                         // Free space must strictly exceed the source size; equal counts as too
                         // little.
-                        if ((freeSpace > fileSizeBytes))
+                        if (freeSpace > fileSizeBytes)
                         {
                             var frm = new frmMPEG4Modifier();
                             // Dialogs are suppressed so a batch never waits on the user; failures
@@ -139,7 +139,7 @@ namespace MPEG4Watcher
                 // Free space is checked on the source file's own drive, because the output is
                 // written next to it.
                 long freeSpace = DriveSpace.GetFreeSpace(file.Substring(0, 2));
-                if ((freeSpace > fileSizeBytes))
+                if (freeSpace > fileSizeBytes)
                 {
                     miw.CloseMedia();
                     var frm = new frmMPEG4Modifier();
