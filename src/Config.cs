@@ -101,8 +101,7 @@ namespace MPEG4Watcher
                 logChecking = cf.GetLogChecking;
                 logOnlyErrors = cf.GetLogOnlyErrors;
                 recursiveSearch = cf.GetRecursiveSearch;
-                // The dialog's GetUnpackRar value feeds the general unpackArchive flag.
-                unpackArchive = cf.GetUnpackRar;
+                unpackArchive = cf.GetUnpackArchive;
                 deleteArchive = cf.GetDeleteArchive;
                 moveNonPacked = cf.GetMoveNonPacked;
                 deleteOrgFile = cf.GetDeleteOrgFile;

@@ -424,7 +424,7 @@ namespace MPEG4Watcher
 			get{ return cbRecursiveSearch.Checked;}
 		}
 
-		public bool GetUnpackRar
+		public bool GetUnpackArchive
 		{
 			get{ return cbUnpackArchives.Checked;}
 		}
